@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BalanceMission : MonoBehaviour {
+
+    public BalanceMissionBlock[] block;
+
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Тип звука
+/// </summary>
+public enum FxType
+{
+    Framework,          //звук окружения 
+    Dust
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Звук
+/// </summary>
+public enum SoundBase
+    {
+        Cash        //0 - монеты
+    }

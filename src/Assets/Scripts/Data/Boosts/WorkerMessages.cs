@@ -1,0 +1,10 @@
+/// <summary>
+/// Сообщения рабочего, жалобы
+/// </summary>
+public enum WorkerMessages
+{
+    None,
+    NoGoods,
+    NoWorker,
+    NoPath
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Товары
+/// </summary>
+public enum Goods
+{
+    None,
+    Cash,
+    Wood,
+    Stone,
+    Water,
+}

@@ -1,0 +1,16 @@
+/// <summary>
+/// Лица персонажей
+/// </summary>
+public enum Faces
+{
+    None,
+    Director,
+    Girl,
+    GirlAngry,
+    GirlWonder,
+    Banker,
+    BankerAngry,
+    BankerWonder,
+    BankerSarcasm,
+    Worker
+}

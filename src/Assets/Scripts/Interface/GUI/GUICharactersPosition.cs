@@ -1,0 +1,9 @@
+/// <summary>
+/// Положение персонажа на экране
+/// </summary>
+public enum GUICharactersPosition
+{
+    None,
+    Right,
+    Left
+}

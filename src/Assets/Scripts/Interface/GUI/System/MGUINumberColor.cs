@@ -1,0 +1,9 @@
+/// <summary>
+/// Цвет числа
+/// </summary>
+public enum MGUINumberColor
+{
+    Default,
+    Red,
+    Gray
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class NoDestroy : MonoBehaviour
+{
+    void Start()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+}

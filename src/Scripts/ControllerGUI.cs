@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class ControllerGUI : MonoBehaviour {
+
+    public ControllerGUI() {
+    }
+
+    void Start() {
+    }
+
+    void Update() {
+    }
+}
