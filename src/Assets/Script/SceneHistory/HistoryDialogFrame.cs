@@ -84,7 +84,7 @@ public class HistoryDialogFrame : MonoBehaviour
 	public void Activate()
 	{
 		activate = true;
-		if(face != Faces.NON)
+		if(face != Faces.None)
 			HistoryDialogController._this.ShowFace(face, facePos, showingFx);
 		if(textGUI != null)
 			HistoryDialogController._this.ShowDialog(textGUI, textMat, facePos, showingFx);

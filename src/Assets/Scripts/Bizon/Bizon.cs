@@ -17,7 +17,7 @@ public class Bizon : Job {
             activate = value;
             Show = value;
             stopper.activate = value;
-            Status = value ? JobStatus.Ready : JobStatus.Closed;
+            Status = value ? JobStatus.Waiting : JobStatus.None;
             if (value) {
                 Sound.Play(clipBizonShow);
                 ControllerFx.Add(FxType.Dust, transform.position);

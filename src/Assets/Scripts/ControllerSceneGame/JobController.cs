@@ -136,7 +136,7 @@ public class JobController : MonoBehaviour {
         }
 
         if (job != null) {
-            if (HelpController.WaitingClickOnJobs != JobType.None && HelpController.WaitingClickOnJobs != job.typeJob) {
+            if (HelpController.WaitingClickOnJobs != Jobs.None && HelpController.WaitingClickOnJobs != job.typeJob) {
                 job = null;
             }
         }

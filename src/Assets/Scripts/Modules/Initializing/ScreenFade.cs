@@ -46,6 +46,12 @@ public class ScreenFade : MonoBehaviour
         }
     }
 
+    //смена сцены с затемнением экрана, без сцены Loading
+    public static void SwitchScene(string scene)
+    {
+        SwitchScene(scene, false);
+    }
+
     //смена сцены с затемнением экрана, альфа-спид 1.5f
     private bool switchingScene;
     public static void SwitchScene(string scene, bool loading)
