@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: PlayerPrefs, kept in a JSON file so that progress survives a
-// restart. Stand-in addition: PlayerPrefs.filePath (default: railroad-playerprefs.json in the
-// system temp folder); setting it drops what is in memory and reads that file on next use.
+// restart. Stand-in addition: PlayerPrefs.filePath (default: playerprefs.json in the current
+// folder); setting it drops what is in memory and reads that file on next use.
 // Save writes the file; Application.Quit and the end of a host run save too, as Unity does.
 using System.Collections.Generic;
 using System.IO;
@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        static string path = Path.Combine(Path.GetTempPath(), "railroad-playerprefs.json");
+        static string path = Path.Combine(Directory.GetCurrentDirectory(), "playerprefs.json");
         static SortedDictionary<string, string> values;   // "i:5", "s:text"
 
         public static string filePath { get { return path; } set { path = value; values = null; } }
