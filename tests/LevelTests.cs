@@ -3,29 +3,15 @@
 // rest on, driven on the built level: the office's reasons, a multi-order job, the repairs,
 // the barter with the train, the rent and the missions' count.
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-public class LevelTests : IDisposable
+public class LevelTests : HostTests
 {
-    readonly string prefs = Path.Combine(Path.GetTempPath(), "railroad-level-" + Guid.NewGuid().ToString("N") + ".json");
-
-    public void Dispose() { File.Delete(prefs); }
-
-    string Run(string script)
-    {
-        TimePause.Pause = false;   // a game static another run may have left on
-        return Host.Run(script, prefs);
-    }
-
     // Level2 (no tutorial), started by a click.
     const string Start = "load Level2\nwait 1\nclick ClickToStart\n";
-
-    // The output cut at each "---" line of the script (an unknown command, reported as such).
-    static string[] Parts(string output) { return output.Split("unknown command: ---"); }
 
     // Whether the screen lists the renderer at that path (with that mesh or material).
     static bool Shows(string part, string path, string look = "")
@@ -41,8 +27,6 @@ public class LevelTests : IDisposable
     static string Banked(string part, string goods) { return Number(part, "GUIBank/Bank" + goods + "/Bank" + goods + "Number"); }
 
     static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
-
-    static void Wait(float seconds) { for (int i = 0; i < Math.Round(seconds / Host.FrameTime); i++) Application.RunFrame(); }
 
     // Runs frames until the condition holds; fails if it does not within that time.
     static void Until(Func<bool> done, float seconds)

@@ -1,23 +1,12 @@
 // The jobs of the scenes from the logo to the level selection, played through the host.
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-public class MenuTests : IDisposable
+public class MenuTests : HostTests
 {
-    readonly string prefs = Path.Combine(Path.GetTempPath(), "railroad-test-" + Guid.NewGuid().ToString("N") + ".json");
-
-    public void Dispose() { File.Delete(prefs); }
-
-    string Run(string script)
-    {
-        TimePause.Pause = false;   // a game static another run may have left on
-        return Host.Run(script, prefs);
-    }
-
     // The progress saved before the game starts.
     void Save(Action write)
     {
@@ -27,8 +16,6 @@ public class MenuTests : IDisposable
     }
 
     static string[] Levels(string output) { return Regex.Matches(output, "level: (\\w+)").Cast<Match>().Select(m => m.Groups[1].Value).ToArray(); }
-    // The output cut at each "---" line of the script (an unknown command, reported as such).
-    static string[] Parts(string output) { return output.Split("unknown command: ---"); }
 
     [Fact]
     public void LogosShowInTurnAKeySkipsOneThenTheLanguageQuestion()

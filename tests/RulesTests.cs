@@ -1,22 +1,17 @@
 // The rules the scenes rest on: Profile's lines, the saving of a finished level and the scene
 // after it, the score sums, ScreenFade's switch.
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 using static Helpers;
 
-public class RulesTests : IDisposable
+public class RulesTests : HostTests
 {
-    readonly string prefs = Path.Combine(Path.GetTempPath(), "railroad-test-" + Guid.NewGuid().ToString("N") + ".json");
-
     public RulesTests()
     {
         TimePause.Pause = false;   // a game static another run may have left on
         Host.Reset(prefs);
     }
-
-    public void Dispose() { File.Delete(prefs); }
 
     // A bare scene of that name holding what the rules read: ScreenFade and Scores.
     static void Scene(string name)
@@ -30,8 +25,6 @@ public class RulesTests : IDisposable
         Application.sceneBuilders.Remove(name);   // the host's table comes back at the next reset
         Application.RunFrame();   // Start
     }
-
-    static void Wait(float seconds) { for (int i = 0; i < Math.Round(seconds / Host.FrameTime); i++) Application.RunFrame(); }
 
     [Fact]
     public void ProfileLinesHoldOneValuePerLevelAndSurviveARestart()
