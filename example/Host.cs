@@ -12,7 +12,7 @@ public static class Host
     static readonly string defaultPrefs = PlayerPrefs.filePath;
 
     // Destroys every object (OnDestroy runs), resets time, input, Random and the screen, and
-    // points PlayerPrefs at that file (default: the engine's file in the temp folder).
+    // points PlayerPrefs at that file (default: the engine's playerprefs.json in the current folder).
     public static void Reset(string prefsPath = null)
     {
         Action<string> output = Debug.output;
