@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using Xunit;
 
 public abstract class HostTests : IDisposable
 {
@@ -20,4 +21,11 @@ public abstract class HostTests : IDisposable
     protected static string[] Parts(string output) { return output.Split("unknown command: ---"); }
 
     protected static void Wait(float seconds) { for (int i = 0; i < Math.Round(seconds / Host.FrameTime); i++) Application.RunFrame(); }
+
+    // Runs frames until the condition holds; fails if it does not within that time.
+    protected static void Until(Func<bool> done, float seconds)
+    {
+        for (int i = 0; i < seconds / Host.FrameTime && !done(); i++) Application.RunFrame();
+        Assert.True(done(), "not within " + seconds + " s");
+    }
 }

@@ -28,13 +28,6 @@ public class LevelTests : HostTests
 
     static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
-    // Runs frames until the condition holds; fails if it does not within that time.
-    static void Until(Func<bool> done, float seconds)
-    {
-        for (int i = 0; i < seconds / Host.FrameTime && !done(); i++) Application.RunFrame();
-        Assert.True(done(), "not within " + seconds + " s");
-    }
-
     // ---------------------------------------------------------------- the jobs, as a player
 
     [Fact]

@@ -120,11 +120,11 @@ public class MusicAndSceneryTests : HostTests
         Wait(0.1f);
         Assert.True(cloud.position.x < -19);   // back to its start at the end
 
-        Wait(8);   // repaired
+        Until(() => !pump.repair, 8);
         Assert.Contains("pumpWheel2", Enumerable.Range(0, 20).Select(i => { Application.RunFrame(); return wheel.mesh.name; }));
 
         // The attention icon blinks every 0.8 s while the train waits at the semaphore.
-        for (int i = 0; i < 900 && !JobSimaphore.IsTrain; i++) Application.RunFrame();
+        Until(() => JobSimaphore.IsTrain, 30);
         Assert.Matches("-{23,25}o{23,25}-", Shown(Find("SemaphoreAttention").renderer, 80));
     }
 }
