@@ -123,9 +123,10 @@ public static class Host
         {
             if (!r.enabled) continue;
             MeshFilter f = r.GetComponent<MeshFilter>();
+            SkinnedMeshRenderer s = r as SkinnedMeshRenderer;
             Material m = r.sharedMaterial;
             output.WriteLine("render " + PathOf(r.transform)
-                + " mesh=" + Name(f == null ? null : f.sharedMesh)
+                + " mesh=" + Name(s != null ? s.sharedMesh : f == null ? null : f.sharedMesh)
                 + " material=" + Name(m) + " texture=" + Name(m == null ? null : m.mainTexture));
         }
         foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>())

@@ -56,7 +56,10 @@ public class LevelTests : HostTests
         p = Parts(Run("load Level2\nwait 1\nscreen\n---\nclick Tree\nwait 1\nscreen\n---\nclick Tree\nwait 1\nscreen"));
         Assert.True(Shows(p[0], "ClickToStart") && Shows(p[0], "LevelNumber/LevelNumberDigits/digit0", "mesh=2"));
         Assert.False(Shows(p[1], "ClickToStart") || Shows(p[1], "Worker1/Worker1Body"));
-        Assert.True(Shows(p[2], "Worker1/Worker1Body"));
+        Assert.True(Shows(p[2], "Worker1/Worker1Body", "mesh=worker"));
+
+        Run("load Level1\nwait 1");   // the tutorial's element is the step shown
+        Assert.Same(HelpElements._this.elements[0], Find<HelpController>("HelpController").GetElement);
     }
 
     [Fact]

@@ -99,16 +99,19 @@ public class MusicAndSceneryTests : HostTests
         pump.ClickOn();
         var riverX = new HashSet<float>();
         var flagX = new HashSet<float>();
+        var flagY = new HashSet<float>();
         var wheels = new HashSet<string>();
         for (int i = 0; i < 60; i++)
         {
             Application.RunFrame();
             riverX.Add(river.uv[0].x);
             flagX.Add(flag.uv[0].x);
+            flagY.Add(flag.uv[0].y);
             wheels.Add(wheel.mesh.name);
         }
         Assert.Equal(new[] { 0f, 0.25f, 0.5f, 0.75f }, riverX.OrderBy(x => x));
         Assert.True(flagX.Count > 1 && flagX.All(x => x >= 0 && x <= 0.75f));
+        Assert.Single(flagY);   // its one row, also when it plays backward
         Assert.Equal(new[] { "pumpWheel1" }, wheels);   // broken
         Assert.Equal(cloudAt.x + 1, cloud.position.x, 1);
         Assert.Equal(coachAt.x + 1, coach.position.x, 1);
@@ -116,9 +119,15 @@ public class MusicAndSceneryTests : HostTests
         WorkerTrace[] traces = UnityEngine.Object.FindObjectsOfType<WorkerTrace>();
         Assert.InRange(traces.Length, 5, 11);   // ten a second, each gone after one
         Assert.InRange(traces.Min(t => t.transform.localScale.x), 0.55f, 0.7f);   // shrinking
+        float heading = Find("Worker1").transform.eulerAngles.y;
+        Assert.All(traces, t => Assert.InRange(t.transform.eulerAngles.y, heading - 0.1f, heading + 0.1f));
         cloud.localPosition = new Vector3(19.99f, 6, 12);
         Wait(0.1f);
         Assert.True(cloud.position.x < -19);   // back to its start at the end
+        Vector3 end = coach.position + new Vector3(0.2f, 0, 0);
+        coach.GetComponent<PointsCollection>().vectors = new[] { coachAt, end };
+        Wait(1.5f);
+        Assert.True(Vector3.Distance(coach.position, end) > 0.2f);   // on from its last point
 
         Until(() => !pump.repair, 8);
         Assert.Contains("pumpWheel2", Enumerable.Range(0, 20).Select(i => { Application.RunFrame(); return wheel.mesh.name; }));

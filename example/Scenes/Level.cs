@@ -299,8 +299,9 @@ public static class Level
         Worker w = g.AddComponent<Worker>();
         w.shadow = Look(Make(name + "Shadow", g), "workerShadow");
         GameObject body = Make(name + "Body", g);
-        body.AddComponent<MeshFilter>().sharedMesh = NewMesh("worker");
-        body.AddComponent<SkinnedMeshRenderer>().sharedMaterial = NewMaterial("worker");
+        SkinnedMeshRenderer skin = body.AddComponent<SkinnedMeshRenderer>();
+        skin.sharedMesh = NewMesh("worker");
+        skin.sharedMaterial = NewMaterial("worker");
         Clips(g, Array.FindAll(Enum.GetNames(typeof(WorkerAnimation)), a => a != "None"));
         GameObject axe = Make(name + "Axe", g, V(0.3f, 0.5f, 0));
         Hidden(axe, "axe");

@@ -43,7 +43,7 @@ public class Bank : MonoBehaviour
         }
         else
         {
-            Instance.listGoods.Add(g, 0);
+            Instance.listGoods.Add(g, -c);
         }
 		GUIBank.UpdateValue (g, Instance.listGoods[g]);
         GUIInfo.UpdateEvent();

@@ -25,7 +25,7 @@ public class MoveOnPointsCollection : MonoBehaviour {
         transform.Translate(0, 0, 0.5f * Time.deltaTime);
 
         if (Vector3.Distance(_transform.position, points.vectors[pointID]) < 0.05f)
-            pointID++;
+            pointID = (pointID + 1) % points.vectors.Length;
 	    
 	}
 }

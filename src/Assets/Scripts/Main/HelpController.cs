@@ -136,7 +136,7 @@ public class HelpController : MonoBehaviour
     {
         get
         {
-            if (activate) return elements[idElement];
+            if (activate) return elements[idElement - 1];
             return null;
         }
     }

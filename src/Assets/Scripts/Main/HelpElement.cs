@@ -186,6 +186,7 @@ public class HelpElement : MonoBehaviour
 	// завершение обучения
 	public void EndHelpElement()
 	{
+		if (!activate) return;
 		// при условиях показать обучение (текст, лицо, анимация лица)
 		if (hideDialogOnEnd) GUICharactersGame._this.HideDialog(facePos);
 		if (hideFaceOnEnd) GUICharactersGame._this.HideFace(facePos);

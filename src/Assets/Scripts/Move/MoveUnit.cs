@@ -30,18 +30,18 @@ public class MoveUnit : MonoBehaviour {
 
     protected virtual void FixedUpdate() {
         if (moving) {
-            float before = Vector3.Distance(_transform.localPosition, path.corners[movePoint]);
+            float before = Vector3.Distance(_transform.position, path.corners[movePoint]);
             
             float newRotation = Mathf.Atan2(path.corners[movePoint].x - _transform.position.x, path.corners[movePoint].z - _transform.position.z) * Mathf.Rad2Deg;
             _transform.Translate(0, 0, speed * Time.fixedDeltaTime);
             _transform.localEulerAngles = new Vector3(0, Mathf.LerpAngle(_transform.localEulerAngles.y, newRotation, SPEED_ROTATE * Time.fixedDeltaTime), 0);
 
-            float after = Vector3.Distance(_transform.localPosition, path.corners[movePoint]);
+            float after = Vector3.Distance(_transform.position, path.corners[movePoint]);
             float result = before - after;
             if (result < 0) result *= -1;
             moveDist -= result;
 
-            if (Vector3.Distance(_transform.localPosition, path.corners[movePoint]) <= PATH_DISTANCE || moveDist <= PATH_DISTANCE) {
+            if (Vector3.Distance(_transform.position, path.corners[movePoint]) <= PATH_DISTANCE || moveDist <= PATH_DISTANCE) {
                 movePoint++;
                 if (movePoint >= path.corners.Length) {
                     moving = false;
@@ -49,7 +49,7 @@ public class MoveUnit : MonoBehaviour {
                 }
 
                 if (moving) {
-                    moveDist = Vector3.Distance(_transform.localPosition, path.corners[movePoint]);
+                    moveDist = Vector3.Distance(_transform.position, path.corners[movePoint]);
                 }
             }
         }
@@ -80,7 +80,7 @@ public class MoveUnit : MonoBehaviour {
             float newRotation = Mathf.Atan2(path.corners[movePoint].x - _transform.position.x, path.corners[movePoint].z - _transform.position.z) * Mathf.Rad2Deg;
             _transform.localEulerAngles = new Vector3(0, newRotation, 0);
 
-            moveDist = Vector3.Distance(_transform.localPosition, path.corners[movePoint]);
+            moveDist = Vector3.Distance(_transform.position, path.corners[movePoint]);
 
         } else {
             NoPath();

@@ -82,7 +82,7 @@ public class Worker : MoveUnit {
                     timerTrace = 0;
                     Transform obj = ((GameObject)Instantiate(prefTrace)).transform;
                     obj.position = _transform.position;
-                    obj.rotation = new Quaternion(obj.rotation.x, _transform.rotation.y, obj.rotation.z, obj.rotation.w);
+                    obj.rotation = Quaternion.Euler(obj.eulerAngles.x, _transform.eulerAngles.y, obj.eulerAngles.z);
                     obj.Translate(0, 0, traceP ? 0.07f : -0.07f);
                     traceP = !traceP;
                 }

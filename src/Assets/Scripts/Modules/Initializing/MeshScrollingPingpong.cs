@@ -80,7 +80,7 @@ public class MeshScrollingPingpong : MonoBehaviour
                 currentFrameY--;
                 if (currentFrameY < 0)
                 {
-                    currentFrameY = countFrameY;
+                    currentFrameY = countFrameY - 1;
                 }
             }
             if (playedFrame > countAnimKeysFrame)

@@ -62,8 +62,8 @@ public class ControllerInput : MonoBehaviour
         }
         else
         {
+            TouchCikl();
             _anyClcik = touchTrue;
-            MouseCikl();
         }
         UpdateMGUI();
     }
