@@ -4,7 +4,7 @@ public class FxFireworks : MonoBehaviour
 {
     #region vars
     private const float TIMER_TO_NEXT = 0.3f;
-    private const int   COUNT_FRAMEWORKS = 3;
+    private const int   COUNT_FIREWORKS = 3;
 
     public GameObject prefFireworks;
     public AudioClip clipStart;
@@ -28,7 +28,7 @@ public class FxFireworks : MonoBehaviour
         {
             Add(GetRnd());
             timer = TIMER_TO_NEXT;
-            if ((count += 1)  >= COUNT_FRAMEWORKS)
+            if ((count += 1)  >= COUNT_FIREWORKS)
             {
                 Destroy(gameObject);
             }
