@@ -194,7 +194,7 @@ public class Train : MonoBehaviour {
         trDirection.animation[GetClipName()].time = 0;
 
         for (int i = 0; i < vagons.Length; i++) {
-            vagons[i].position = new Vector3(-100f, 0, 0); ;
+            vagons[i].position = new Vector3(-100f, 0, 0);
             vagonsDirection[i].animation[GetClipName()].time = 0;
         }
 

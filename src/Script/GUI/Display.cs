@@ -37,7 +37,7 @@ public static class Display {
         if (listGameResolutions == null) {
             System.Collections.Generic.List<Resolution> list = new System.Collections.Generic.List<Resolution>();
             foreach (Resolution r in resolutions) {
-                float aspect = (float)r.width / (float)r.height;
+                float aspect = (float)r.width / r.height;
                 if (aspect >= ASPECT_MIN && aspect <= ASPECT_MAX) {
                     list.Add(r);
                 }
@@ -96,7 +96,7 @@ public static class Display {
 
     public static float Aspect {
         get {
-            return (float)Screen.width / (float)Screen.height;
+            return (float)Screen.width / Screen.height;
         }
     }
 

@@ -18,7 +18,7 @@ public class Scenes  {
             ScreenFade.SwitchScene(NameMenu, true);
             return;
         }
-        if (nomber == 40) {
+        if (nomber == Profile.LEVELS) {
             ScreenFade.SwitchScene(NameFinalFirst, true);
         } else if (!Profile.GetBool(Profile.Keys.FirstShowOverFastHistory, true) && IsFastEndAllLevel()) {
             Profile.SetBool(Profile.Keys.FirstShowOverFastHistory, true);
@@ -32,7 +32,7 @@ public class Scenes  {
         int nomber = Scenes.GetNomberLevel();
 
         Profile.SetLineBool(Profile.Keys.LevelEnd, nomber - 1, true);
-        if (nomber != 40 && !Profile.GetLineBool(Profile.Keys.LevelOpen)[nomber]) {
+        if (nomber != Profile.LEVELS && !Profile.GetLineBool(Profile.Keys.LevelOpen)[nomber]) {
             Profile.SetLineBool(Profile.Keys.LevelOpen, nomber, true);
         }
 
@@ -57,7 +57,7 @@ public class Scenes  {
             }
         }
 
-        if (countUse >= 40) {
+        if (countUse >= Profile.LEVELS) {
             return true;
         } else {
             return false;

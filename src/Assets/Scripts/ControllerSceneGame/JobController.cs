@@ -25,11 +25,10 @@ public class JobController : MonoBehaviour {
     }
 
     public void ClearPushing() {
-        Job job = null;
         GUIInfo.Clear();
         if (oldJob != null)
             oldJob.PushingOut();
-        oldJob = job;
+        oldJob = null;
     }
 
     void Awake() {

@@ -83,7 +83,7 @@ public class GUICongratulations : MonoBehaviour
                 if (numberTic[i] < numberTo[i])
                 {
                     numberTic[i] = Mathf.Lerp(numberTic[i], numberTo[i], 3 * Time.deltaTime);
-                    numbers[i].SetNumber((int)Mathf.RoundToInt(numberTic[i]));
+                    numbers[i].SetNumber(Mathf.RoundToInt(numberTic[i]));
                 }
             }
             if (starShow)
@@ -224,7 +224,7 @@ public class GUICongratulations : MonoBehaviour
 
         for (int i = 0; i < numberTo.Length; i++)
         {
-            numbers[i].SetNumber( (int)Mathf.RoundToInt( numberTic[i]));
+            numbers[i].SetNumber( Mathf.RoundToInt( numberTic[i]));
         }
     }
 

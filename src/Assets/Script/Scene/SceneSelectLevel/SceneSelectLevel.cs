@@ -145,7 +145,6 @@ public class SceneSelectLevel : MonoBehaviour {
             oldBook = book;
             book.ShowMetka = true;
 
-            book.ShowMetka = true;
             trLevelMetka.localPosition = 
                 new Vector3(book.bookTransform.position.x, book.bookTransform.position.y, book.bookTransform.position.z + 0.1f);
 

@@ -19,7 +19,7 @@ public class FXGoodsAdd : MonoBehaviour
 	}
 	private void Start()
     {
-		if (startGoods != default(Goods))
+		if (startGoods != Goods.None)
 		    Set(startGoods, startNum);
         Destroy(gameObject, 1.5f);
     }

@@ -26,7 +26,7 @@ public static class Profile
     }
 
     //уровней в линии
-    private const int LEVELS = 40;
+    public const int LEVELS = 40;
     //ключ имени профиля
     private const string NAME = "ProfileName";
 
