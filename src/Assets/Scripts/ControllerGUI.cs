@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class ControllerGUI : MonoBehaviour {
 
-    public ControllerGUI() {
-    }
-
     void Start() {
     }
 
